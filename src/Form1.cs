@@ -91,7 +91,9 @@ namespace ipConfig
             proc.Verb = "runas";
             proc.FileName = Application.ExecutablePath;
 
-            System.Diagnostics.Process.Start(proc);
+            // Declining or cancelling the elevation prompt makes the start throw; the window then
+            // closes as it does for No.
+            try { System.Diagnostics.Process.Start(proc); } catch (System.ComponentModel.Win32Exception) { }
         }
 
         /*
@@ -134,6 +136,8 @@ namespace ipConfig
                 AddConfigToLists(Configname.Text, Convert.ToString(Interfaces.SelectedItem), UseDhcp.Checked, ip.Text, netmask.Text, gateway.Text);
                 SaveConfigs();
             }
+            else if (Interfaces.SelectedItem == null)
+                MessageBox.Show("Не выбран сетевой интерфейс", "Ошибка при выборе интерфейса", MessageBoxButtons.OK, MessageBoxIcon.Error);
             else 
                 MessageBox.Show("Маска сети введена неверно", "Ошибка при парсинге маски сети", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
@@ -158,7 +162,7 @@ namespace ipConfig
                 try
                 {
                     var resut = File.ReadAllText("ipConfigs.json");
-                    configs = JsonConvert.DeserializeObject<List<IpConfig>>(resut);
+                    configs = JsonConvert.DeserializeObject<List<IpConfig>>(resut) ?? new List<IpConfig>();
                 }
                 catch(Exception)
                 {

@@ -32,7 +32,7 @@ namespace ipConfig
             // The call blocks until netsh finishes, and ExitCode can only be read after exit.
             process.WaitForExit();
 
-            return process.ExitCode;
+            using (process) return process.ExitCode;
         }
 
         private static bool IsIpv4Address(string value)

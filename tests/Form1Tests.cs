@@ -141,7 +141,7 @@ namespace ipConfig.Tests
             Get<ListBox>("Interfaces").SelectedItem = null;
             Press("AddConfig");
 
-            Assert.Equal(new[] { "Ошибка при парсинге IP-адреса", "Ошибка при парсинге IP-адреса шлюза", "Ошибка при парсинге маски сети", "Ошибка при парсинге маски сети" }, captions);
+            Assert.Equal(new[] { "Ошибка при парсинге IP-адреса", "Ошибка при парсинге IP-адреса шлюза", "Ошибка при парсинге маски сети", "Ошибка при выборе интерфейса" }, captions);
             Assert.Empty(ConfigsList.Items);
             Assert.False(File.Exists("ipConfigs.json"));
         }

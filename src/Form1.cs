@@ -161,8 +161,8 @@ namespace ipConfig
             {
                 try
                 {
-                    var resut = File.ReadAllText("ipConfigs.json");
-                    configs = JsonConvert.DeserializeObject<List<IpConfig>>(resut) ?? new List<IpConfig>();
+                    var json = File.ReadAllText("ipConfigs.json");
+                    configs = JsonConvert.DeserializeObject<List<IpConfig>>(json) ?? new List<IpConfig>();
                 }
                 catch(Exception)
                 {

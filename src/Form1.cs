@@ -186,9 +186,9 @@ namespace ipConfig
         {
             NetworkInterface[] interf = NetworkInterface.GetAllNetworkInterfaces();
 
-            foreach (NetworkInterface name in interf)
+            foreach (NetworkInterface networkInterface in interf)
             {
-                Interfaces.Items.Add(name.Name);
+                Interfaces.Items.Add(networkInterface.Name);
             }
         }
 
@@ -207,13 +207,13 @@ namespace ipConfig
 
                 string selitem = Convert.ToString(Interfaces.SelectedItem);
                 NetworkInterface[] interf = NetworkInterface.GetAllNetworkInterfaces();
-                foreach (NetworkInterface name in interf)
+                foreach (NetworkInterface networkInterface in interf)
                 {
                     // Adapters are matched by exact display name, the same string that is stored
                     // in a profile.
-                    if (name.Name == selitem && name.Supports(NetworkInterfaceComponent.IPv4))
+                    if (networkInterface.Name == selitem && networkInterface.Supports(NetworkInterfaceComponent.IPv4))
                     {
-                        IPInterfaceProperties ipProps = name.GetIPProperties();
+                        IPInterfaceProperties ipProps = networkInterface.GetIPProperties();
 
                         UnicastIPAddressInformationCollection uniIpInfo = ipProps.UnicastAddresses;
                         GatewayIPAddressInformationCollection gatewayAddresses = ipProps.GatewayAddresses;
